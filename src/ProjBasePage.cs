@@ -17,7 +17,7 @@ public class ProjBasePage : System.Web.UI.Page
 
     public T GetQueryString<T>(string key)
     {
-        return BaseClass.Convert.ChangeType<T>(Request.QueryString[key], default(T));
+        return BaseClass.Convert.ChangeType<T>(Request[key], default(T));
     }
 
     public string GetPageUrl()

@@ -16,7 +16,7 @@ $.alert = function (msg, fn) { alert(msg); if (fn) fn(); };
 var sysType = $('<select>').appendTo('#ddlSysType');
 $.each(JSON.parse($('#ddlSysType').attr('source')), function (i, o) { sysType.append(new Option(o.text, o.value)); });
 var login = function () {
-    $.get($('#loginPanel').attr('url'), { action: 'doLogin', id: $('#txtID').val(), pwd: $('#txtPWD').val(), systype: sysType.val() }, function (text) {
+    $.post($('#loginPanel').attr('url'), { action: 'doLogin', id: $('#txtID').val(), pwd: $('#txtPWD').val(), systype: sysType.val() }, function (text) {
         try { var o = JSON.parse(text); } catch (e) { return $.alert(text); }
         if (o.result === 'True') location.href = o.msg;
         else $.alert($.localizedValue(o.msg, 'l10n_Index'));

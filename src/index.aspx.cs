@@ -15,7 +15,7 @@ public class Index : ProjBasePage, System.Web.SessionState.IRequiresSessionState
     {
         m_Action = GetQueryString<string>("action");
         m_KeyId = GetQueryString<string>("id");
-        m_KeyPwd = GetQueryString<string>("pwd");
+        m_KeyPwd = Request.Form["pwd"];
         m_KeySystype = GetQueryString<string>("systype");
         m_AlertMsg = Session["msg"] != null ? Session["msg"].ToString() : "";
         Session["msg"] = null;
