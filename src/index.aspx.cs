@@ -56,7 +56,7 @@ public class Index : ProjBasePage, System.Web.SessionState.IRequiresSessionState
     private string doLogin(string id, string pwd, string sysType)
     {
         #region 驗證
-        BaseClass.Data.DB _db = BaseClass.Data.DB.CreateDB(ProjSettings.GetOdbcConnSettings(ProjSettings.DsnKinds.DTS_User));
+        BaseClass.Data.DB db = BaseClass.Data.DB.CreateDB(ProjSettings.GetOdbcConnSettings(ProjSettings.DsnKinds.DTS_User));
 
         BaseClass.Data.DBParams parms;
         string sqlCmd;
@@ -74,10 +74,10 @@ public class Index : ProjBasePage, System.Web.SessionState.IRequiresSessionState
         parms.Add(new BaseClass.Data.DBParam("@UR_ID", id));
 
         DataRow dr = null;
-        if (!_db.Query(ref dr, sqlCmd, parms.ToArray()))
+        if (!db.Query(ref dr, sqlCmd, parms.ToArray()))
         {
-            if (_db.Exception != null)
-                return _db.Exception.Message;
+            if (db.Exception != null)
+                return db.Exception.Message;
             else
                 return msgObj(false, "wrongID");
         }
