@@ -10,7 +10,7 @@ public class ProjBasePage : System.Web.UI.Page
         if (IsCheckLogin && Session["UserID"] == null)
         {
             Session["msg"] = "notLogin";
-            Response.Redirect(ProjSettings.ResoveURL("index.aspx"));
+            Response.Redirect(ProjSettings.ResolveURL("index.aspx"));
         }
         base.OnLoad(e);
     }

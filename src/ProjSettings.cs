@@ -18,7 +18,7 @@ public static class ProjSettings
         return ConfigurationManager.ConnectionStrings[kind.ToString()].ConnectionString;
     }
 
-    public static string ResoveURL(string path)
+    public static string ResolveURL(string path)
     {
         return System.Web.VirtualPathUtility.ToAbsolute("~/" + path);
     }

@@ -104,7 +104,7 @@ public class Index : ProjBasePage, System.Web.SessionState.IRequiresSessionState
 
         System.Web.Security.FormsAuthentication.SetAuthCookie(id, false);
 
-        return msgObj(true, ProjSettings.ResoveURL("Common/main.aspx"));
+        return msgObj(true, ProjSettings.ResolveURL("Common/main.aspx"));
     }
 
     private string msgObj(bool result, string msg)
