@@ -112,7 +112,7 @@ public class Index : ProjBasePage, System.Web.SessionState.IRequiresSessionState
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
         sb.Append("{");
         sb.Append(@"""result"": """ + result + @""",");
-        sb.Append(@"""msg"": """ + msg.Replace(@"\", @"\\").Replace("'", "'").Replace(@"""", @"\""") + @"""");
+        sb.Append(@"""msg"": """ + msg.Replace(@"\", @"\\").Replace(@"""", @"\""") + @"""");
         sb.Append("}");
         return sb.ToString();
     }
